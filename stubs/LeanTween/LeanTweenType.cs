@@ -1,0 +1,6 @@
+// Stand-in for LeanTween: easing curves.
+public enum LeanTweenType
+{
+    linear,
+    easeInCirc
+}

@@ -1,0 +1,13 @@
+// Stand-in for Unity IAP (billing): a product's id.
+namespace UnityEngine.Purchasing
+{
+    public class ProductDefinition
+    {
+        public string id { get; private set; }
+
+        internal ProductDefinition(string id)
+        {
+            this.id = id;
+        }
+    }
+}

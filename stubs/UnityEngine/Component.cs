@@ -1,0 +1,45 @@
+// Stand-in for Unity's engine (UnityEngine): the base of everything attached to a GameObject.
+using System;
+
+namespace UnityEngine
+{
+    public class Component : Object
+    {
+        [NonSerialized] internal GameObject owner;
+
+        public GameObject gameObject => owner;
+
+        public Transform transform => owner.transform;
+
+        public string tag
+        {
+            get { return owner.tag; }
+            set { owner.tag = value; }
+        }
+
+        public override string name
+        {
+            get { return owner.name; }
+            set { owner.name = value; }
+        }
+
+        public T GetComponent<T>()
+        {
+            return owner.GetComponent<T>();
+        }
+
+        public T[] GetComponentsInChildren<T>(bool includeInactive = false)
+        {
+            return owner.GetComponentsInChildren<T>(includeInactive);
+        }
+
+        internal virtual void Sync()
+        {
+        }
+
+        internal virtual void Die()
+        {
+            destroyed = true;
+        }
+    }
+}

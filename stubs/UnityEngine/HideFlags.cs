@@ -1,0 +1,12 @@
+// Stand-in for Unity's engine (UnityEngine): object visibility and saving flags.
+using System;
+
+namespace UnityEngine
+{
+    [Flags]
+    public enum HideFlags
+    {
+        None = 0,
+        HideAndDontSave = 61
+    }
+}

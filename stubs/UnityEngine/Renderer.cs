@@ -1,0 +1,8 @@
+// Stand-in for Unity's engine (UnityEngine): the base of renderers.
+namespace UnityEngine
+{
+    public class Renderer : Component
+    {
+        public bool enabled = true;
+    }
+}

@@ -1,0 +1,19 @@
+// Stand-in for Unity's UI (UnityEngine.UI): the base of pressable UI elements.
+namespace UnityEngine.UI
+{
+    public class Selectable : Behaviour
+    {
+        public enum Transition
+        {
+            None,
+            ColorTint,
+            SpriteSwap,
+            Animation
+        }
+
+        public bool interactable = true;
+        public Transition transition = Transition.ColorTint;
+
+        public Image image => GetComponent<Image>();
+    }
+}
