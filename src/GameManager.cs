@@ -517,9 +517,8 @@ public class GameManager : MonoBehaviour
         float needFadeInTime = 1;
         playerButtonsUI.SetActive(false);
         uiManager.FadeImage.gameObject.SetActive(true);
-        // The red and green channels are swapped here compared with the other fades, so a fade
-        // colour with different r and g changes tint.
-        uiManager.FadeImage.color = new Color(uiManager.FadeImage.color.g, uiManager.FadeImage.color.r, uiManager.FadeImage.color.b, 0);
+        // Keeps the fade colour's r, g and b, as the other fades do, and starts from transparent.
+        uiManager.FadeImage.color = new Color(uiManager.FadeImage.color.r, uiManager.FadeImage.color.g, uiManager.FadeImage.color.b, 0);
         // Fades to the transparent background's alpha over 1 s, then shows the game-over screen.
         LeanTween.alpha(uiManager.FadeImage.rectTransform, uiManager.GetTransparentBGColor().a, needFadeInTime).setEase(LeanTweenType.easeInCirc).setIgnoreTimeScale(true).setOnComplete(() =>
             {

@@ -161,7 +161,7 @@ public class UIManager : MonoBehaviour {
         // offers apart, so these constants must stay distinct.
         continueLevelTitle.text = isRecoverHealth ? RECOVER_HEALTH_TITLE : CONTINUE_TITLE;
 
-        fadeImage.color = new Color(fadeImage.color.g, fadeImage.color.r, fadeImage.color.b, 0.9f);
+        fadeImage.color = new Color(fadeImage.color.r, fadeImage.color.g, fadeImage.color.b, 0.9f);
         fadeImage.gameObject.SetActive(true);
         continueLevelUI.gameObject.SetActive(true);
     }
