@@ -83,6 +83,16 @@ public abstract class GameTest : IDisposable
         }
     }
 
+    /// <summary>Runs frames until done holds, for at most a minute of game time.</summary>
+    protected void Until(Func<bool> done)
+    {
+        for (int i = 0; i < 1800 && !done(); i++)
+        {
+            Frame();
+        }
+        Assert.True(done());
+    }
+
     /// <summary>A touch on a button, which must be pressable.</summary>
     protected void Click(string name)
     {
@@ -114,6 +124,11 @@ public abstract class GameTest : IDisposable
     protected bool Active(string name)
     {
         return scene[name].activeInHierarchy;
+    }
+
+    protected float X(string name)
+    {
+        return scene[name].transform.position.x;
     }
 
     protected string Text(string name)

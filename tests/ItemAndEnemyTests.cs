@@ -6,20 +6,6 @@ using Xunit;
 
 public class ItemAndEnemyTests : GameTest
 {
-    float X(string name)
-    {
-        return scene[name].transform.position.x;
-    }
-
-    void Until(Func<bool> done)
-    {
-        for (int i = 0; i < 900 && !done(); i++)
-        {
-            Frame();
-        }
-        Assert.True(done());
-    }
-
     void WalkTo(float x)
     {
         float side = Math.Sign(x - X("player"));

@@ -4,23 +4,9 @@ using Xunit;
 
 public class PlayTests : GameTest
 {
-    float X(string name)
-    {
-        return scene[name].transform.position.x;
-    }
-
     string State()
     {
         return Get<Animator>("player").CurrentStateName;
-    }
-
-    void Until(System.Func<bool> done)
-    {
-        for (int i = 0; i < 1800 && !done(); i++)
-        {
-            Frame();
-        }
-        Assert.True(done());
     }
 
     AudioClip LastSound()

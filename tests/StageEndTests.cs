@@ -1,19 +1,9 @@
-using System;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
 public class StageEndTests : GameTest
 {
-    void Until(Func<bool> done)
-    {
-        for (int i = 0; i < 600 && !done(); i++)
-        {
-            Frame();
-        }
-        Assert.True(done());
-    }
-
     void HitBoss(int hits)
     {
         for (int i = 0; i < hits; i++)
