@@ -13,7 +13,7 @@ namespace UnityEngine
         internal bool done;
         private object wait;
         private int frame;
-        private float until;
+        private double until;
 
         internal void Step()
         {
@@ -35,11 +35,11 @@ namespace UnityEngine
             frame = Time.frameCount;
             if (wait is WaitForSeconds s)
             {
-                until = Time.time + s.seconds;
+                until = Time.scaledTime + s.seconds;
             }
             else if (wait is WaitForSecondsRealtime r)
             {
-                until = Time.realtimeSinceStartup + r.seconds;
+                until = Time.realTime + r.seconds;
             }
         }
 
@@ -48,8 +48,8 @@ namespace UnityEngine
             foreach (Coroutine c in running.ToArray())
             {
                 bool ready = c.wait is WaitForEndOfFrame ? endOfFrame
-                    : !endOfFrame && c.frame < Time.frameCount && (c.wait is WaitForSeconds ? Time.time >= c.until
-                        : !(c.wait is WaitForSecondsRealtime) || Time.realtimeSinceStartup >= c.until);
+                    : !endOfFrame && c.frame < Time.frameCount && (c.wait is WaitForSeconds ? Time.scaledTime >= c.until
+                        : !(c.wait is WaitForSecondsRealtime) || Time.realTime >= c.until);
                 if (ready && !c.done)
                 {
                     c.Step();

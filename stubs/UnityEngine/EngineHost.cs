@@ -15,8 +15,8 @@ namespace UnityEngine
             Time.frameCount++;
             Time.unscaledDeltaTime = realSeconds;
             Time.deltaTime = realSeconds * Time.timeScale;
-            Time.time += Time.deltaTime;
-            Time.realtimeSinceStartup += realSeconds;
+            Time.scaledTime += Time.deltaTime;
+            Time.realTime += realSeconds;
             Input.NextFrame();
             foreach (MonoBehaviour b in GameObject.AllComponents<MonoBehaviour>())
             {
@@ -69,7 +69,7 @@ namespace UnityEngine
             GameObject.all.Clear();
             Coroutine.running.Clear();
             Physics2D.contacts.Clear();
-            Time.time = Time.deltaTime = Time.unscaledDeltaTime = Time.realtimeSinceStartup = 0;
+            Time.scaledTime = Time.realTime = Time.deltaTime = Time.unscaledDeltaTime = 0;
             Time.timeScale = 1;
             Time.frameCount = 0;
             Input.Clear();

@@ -3,7 +3,10 @@ namespace UnityEngine
 {
     public static class Time
     {
-        public static float time { get; internal set; }
+        // Summed in double, so that 30 frames of 1/30 s make a full second, as in Unity.
+        internal static double scaledTime, realTime;
+
+        public static float time => (float)scaledTime;
 
         public static float deltaTime { get; internal set; }
 
@@ -11,7 +14,7 @@ namespace UnityEngine
 
         public static float timeScale { get; set; } = 1;
 
-        public static float realtimeSinceStartup { get; internal set; }
+        public static float realtimeSinceStartup => (float)realTime;
 
         public static int frameCount { get; internal set; }
     }
