@@ -58,7 +58,10 @@ public class MenuTests : GameTest
         Assert.False(Get<Button>("btnBuyRemoveAds").interactable);
         Assert.NotEqual(Color.white, Get<Image>("imgRemoveAds").color);
         Assert.Equal(1, PlayerPrefs.GetInt("remove_ads"));
-        Click("btnBuyUnlimitedEnergy");
+        TestStore.ApprovePurchases = false;
+        TestStore.Own("unlimited_energy");
+        ShopManager.Instance.PressButtonRestorePurchaseIOS();
+        Assert.False(Get<Button>("btnBuyUnlimitedEnergy").interactable);
         Assert.Equal("-99", Text("txtMana"));
     }
 
