@@ -3,6 +3,5 @@ namespace UnityEngine
 {
     public class Renderer : Component
     {
-        public bool enabled = true;
     }
 }

@@ -15,11 +15,7 @@ namespace UnityEngine
         {
         }
 
-        public Transform parent
-        {
-            get { return parentTransform; }
-            set { SetParent(value); }
-        }
+        public Transform parent => parentTransform;
 
         public Vector3 position
         {

@@ -5,10 +5,8 @@ namespace UnityEngine.UI
     {
         public enum Transition
         {
-            None,
-            ColorTint,
-            SpriteSwap,
-            Animation
+            ColorTint = 1,
+            SpriteSwap
         }
 
         public bool interactable = true;
