@@ -22,7 +22,10 @@ public class TapToPlay : MonoBehaviour
 
     private void OnDisable()
     {
-        GameManager.Instance.SetBackKeyState = BackKeyState.None;
+        if (GameManager.Instance != null)
+        {
+            GameManager.Instance.SetBackKeyState = BackKeyState.None;
+        }
     }
 
     public void PlayFlashEffect()

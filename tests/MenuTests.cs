@@ -26,6 +26,23 @@ public class MenuTests : GameTest
         AssertPaused(true);
         Click("btnResume");
         AssertPaused(false);
+
+        // A shown interstitial stays on screen until it is closed.
+        AdmobManager.Instance.ShowAd();
+        Frame();
+        Assert.True(Logged("Interstitial: HandleOnAdClosed"));
+    }
+
+    [Fact]
+    public void OnIPhoneTheAdsAskForTheIosUnits()
+    {
+        EngineHost.SetPlatform(RuntimePlatform.IPhonePlayer);
+        PlayerPrefs.SetInt("unlock_map", 1);
+        StartMap("btnMap1");
+        Click("btnShop");
+        Click("btnVideoHealth");
+        Assert.True(Logged("InterstitialAd.LoadAd interstitial-example-ios"));
+        Assert.True(Logged("RewardBasedVideoAd.LoadAd rewarded-example-ios"));
     }
 
     [Fact]

@@ -14,7 +14,7 @@ namespace UnityEngine
 
         public static bool isPlaying => true;
 
-        public static RuntimePlatform platform => RuntimePlatform.Android;
+        public static RuntimePlatform platform { get; internal set; } = RuntimePlatform.Android;
 
         public static void OpenURL(string url)
         {

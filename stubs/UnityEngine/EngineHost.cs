@@ -45,6 +45,12 @@ namespace UnityEngine
             Input.released.Add(key);
         }
 
+        /// <summary>The device the game runs on; a cleared world is on Android again.</summary>
+        public static void SetPlatform(RuntimePlatform platform)
+        {
+            Application.platform = platform;
+        }
+
         public static void SendApplicationPause(bool paused)
         {
             foreach (MonoBehaviour b in GameObject.AllComponents<MonoBehaviour>())
@@ -72,6 +78,7 @@ namespace UnityEngine
             Time.scaledTime = Time.realTime = Time.deltaTime = Time.unscaledDeltaTime = 0;
             Time.timeScale = 1;
             Time.frameCount = 0;
+            Application.platform = RuntimePlatform.Android;
             Input.Clear();
             Raise(Cleared);
         }

@@ -43,6 +43,7 @@ namespace GoogleMobileAds.Api
 
         public void LoadAd(AdRequest request, string adUnitId)
         {
+            Debug.Log("RewardBasedVideoAd.LoadAd " + adUnitId);
             m_loaded = true;
             AdEvents.Raise(this, OnAdLoaded);
         }
