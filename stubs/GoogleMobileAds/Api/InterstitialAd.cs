@@ -1,6 +1,5 @@
 // Stand-in for AdMob (GoogleMobileAds.Api): an interstitial that loads at once and stays on screen until the frame loop's next tick, when it closes, unless it is destroyed before.
 using System;
-using System.Collections.Generic;
 using GoogleMobileAds.Common;
 using UnityEngine;
 
@@ -8,7 +7,7 @@ namespace GoogleMobileAds.Api
 {
     public class InterstitialAd
     {
-        private static readonly List<InterstitialAd> s_onScreen = new List<InterstitialAd>();
+        private static InterstitialAd s_onScreen;
 
         public event EventHandler<EventArgs> OnAdLoaded;
         public event EventHandler<AdFailedToLoadEventArgs> OnAdFailedToLoad { add { } remove { } }
@@ -21,8 +20,8 @@ namespace GoogleMobileAds.Api
 
         static InterstitialAd()
         {
-            EngineHost.Ticked += CloseAll;
-            EngineHost.Cleared += s_onScreen.Clear;
+            EngineHost.Ticked += CloseOnScreen;
+            EngineHost.Cleared += () => s_onScreen = null;
         }
 
         public InterstitialAd(string adUnitId)
@@ -50,20 +49,24 @@ namespace GoogleMobileAds.Api
             }
             m_loaded = false;
             AdEvents.Raise(this, OnAdOpening);
-            s_onScreen.Add(this);
+            s_onScreen = this;
         }
 
         public void Destroy()
         {
             m_loaded = false;
-            s_onScreen.Remove(this);
+            if (s_onScreen == this)
+            {
+                s_onScreen = null;
+            }
         }
 
-        private static void CloseAll()
+        private static void CloseOnScreen()
         {
-            foreach (InterstitialAd ad in s_onScreen.ToArray())
+            InterstitialAd ad = s_onScreen;
+            s_onScreen = null;
+            if (ad != null)
             {
-                s_onScreen.Remove(ad);
                 AdEvents.Raise(ad, ad.OnAdClosed);
             }
         }
