@@ -54,8 +54,8 @@ public class ItemSpawnPoint : MonoBehaviour
 
 	void CheckToGetItemHolder ()
 	{
-		if (transform.position.x <= GameManager.Instance.GetFollowingCamera ().transform.transform.position.x + offsetX
-			&& transform.position.x >= GameManager.Instance.GetFollowingCamera ().transform.transform.position.x - offsetX) {
+		if (transform.position.x <= GameManager.Instance.GetFollowingCamera ().transform.position.x + offsetX
+			&& transform.position.x >= GameManager.Instance.GetFollowingCamera ().transform.position.x - offsetX) {
 			AddItemHolder ();
 		} else {
 			RemoveItemHolder();
