@@ -183,13 +183,12 @@ public class SpawnEnemyPoint : MonoBehaviour
         }
         
         // Execute the logic and active the enemy
-        Vector3 facingLeft = transform.position.x > GameManager.Instance.player.transform.position.x 
+        Vector3 spawnOffset = transform.position.x > GameManager.Instance.player.transform.position.x 
             ? offset 
             : -offset;
         // Example: point x=10, player x=5, offset.x=2 gives a spawn at x=12. Point x=3 with the
         // same offset gives x=1.
-        bool facingRight = transform.position.x + facingLeft.x > GameManager.Instance.player.transform.position.x;
-        enemyObject.transform.position = transform.position + facingLeft;
+        enemyObject.transform.position = transform.position + spawnOffset;
         enemyObject.SetActive(true);
         // Hands this point to the enemy, which may later call EnableCanSpawnEnemy on it.
         enemyObject.GetComponent<Enemy>().ActiveMe(this, needCheckOutOfCamera);
