@@ -410,11 +410,11 @@ public class GameManager : MonoBehaviour
 
         // Fade-in takes 2.7 s when the map asks for it, otherwise 0.1 s. This tween does not
         // ignore timeScale, so it only advances while time runs.
-        float needFadeInTime = mapScene.NeedFadeIn ? 2.7f : 0.1f;
+        float fadeInTime = mapScene.NeedFadeIn ? 2.7f : 0.1f;
         uiManager.FadeImage.gameObject.SetActive(true);
         // Start fully opaque; the tween fades alpha to 0.
         uiManager.FadeImage.color = new Color(uiManager.FadeImage.color.r, uiManager.FadeImage.color.g, uiManager.FadeImage.color.b, 1);
-        LeanTween.alpha(uiManager.FadeImage.rectTransform, 0, needFadeInTime).setEase(LeanTweenType.easeInCirc).setOnComplete(()=> {
+        LeanTween.alpha(uiManager.FadeImage.rectTransform, 0, fadeInTime).setEase(LeanTweenType.easeInCirc).setOnComplete(()=> {
             playerButtonsUI.SetActive(true);
             SetBackKeyState = BackKeyState.GameScene;
             // Position is set again after the fade, because the player may have moved while hidden
@@ -494,11 +494,11 @@ public class GameManager : MonoBehaviour
         // Gameplay is frozen during the fade-out. The tween uses setIgnoreTimeScale so it still
         // runs.
         Time.timeScale = 0;
-        float needFadeInTime = needFadeOut ? 2.7f : 0.1f;
+        float fadeOutTime = needFadeOut ? 2.7f : 0.1f;
         playerButtonsUI.SetActive(false);
         uiManager.FadeImage.gameObject.SetActive(true);
         uiManager.FadeImage.color = new Color(uiManager.FadeImage.color.r, uiManager.FadeImage.color.g, uiManager.FadeImage.color.b, 0);
-        LeanTween.alpha(uiManager.FadeImage.rectTransform, 1, needFadeInTime).setEase(LeanTweenType.easeInCirc).setIgnoreTimeScale(true).setOnComplete(()=> {
+        LeanTween.alpha(uiManager.FadeImage.rectTransform, 1, fadeOutTime).setEase(LeanTweenType.easeInCirc).setIgnoreTimeScale(true).setOnComplete(()=> {
             uiManager.FadeImage.gameObject.SetActive(false);
             followingCamera.gameObject.SetActive(false);
             MessageDispatcher.SendMessage(EventID.SceneManager.OnUnLoadScene.ToString());
@@ -514,13 +514,13 @@ public class GameManager : MonoBehaviour
     {
         SetBackKeyState = BackKeyState.None;
         Time.timeScale = 0;
-        float needFadeInTime = 1;
+        float fadeOutTime = 1;
         playerButtonsUI.SetActive(false);
         uiManager.FadeImage.gameObject.SetActive(true);
         // Keeps the fade colour's r, g and b, as the other fades do, and starts from transparent.
         uiManager.FadeImage.color = new Color(uiManager.FadeImage.color.r, uiManager.FadeImage.color.g, uiManager.FadeImage.color.b, 0);
         // Fades to the transparent background's alpha over 1 s, then shows the game-over screen.
-        LeanTween.alpha(uiManager.FadeImage.rectTransform, uiManager.GetTransparentBGColor().a, needFadeInTime).setEase(LeanTweenType.easeInCirc).setIgnoreTimeScale(true).setOnComplete(() =>
+        LeanTween.alpha(uiManager.FadeImage.rectTransform, uiManager.GetTransparentBGColor().a, fadeOutTime).setEase(LeanTweenType.easeInCirc).setIgnoreTimeScale(true).setOnComplete(() =>
             {
                 GameOver();
             });
